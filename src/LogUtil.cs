@@ -1,0 +1,6 @@
+using UnityEngine;
+
+//日志工具类
+public class LogUtil
+{
+}
