@@ -55,7 +55,7 @@ public class FarmControl : MonoBehaviour, GameListenerHelper.IFarmListener
         GameObject.Find("TitleView").GetComponent<TitleControl>().getHomeInfo();
 
     }
-    public int setOnclickLandId { set { onClickLandId = value; } }
+    public int setOnclickLandId { set { onClickLandId = value; } get { return onClickLandId; } }
     int onClickLandId = 0;
     public GameObject landParent;
     public GameObject landItem;

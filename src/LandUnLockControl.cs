@@ -78,7 +78,7 @@ public class LandUnLockControl : MonoBehaviour
     public void setUnLockLand()
     {
 
-        if (mLandData.setAdVideoLockLandData(position))
+        if (landFarm.setOnclickLandId == position && mLandData.setAdVideoLockLandData(position))
         {
             Debug.Log("解锁成功" + position);
             landEvent.updateLandList(1, position, 0);
