@@ -1,0 +1,280 @@
+// One test a job (../shared/JOBS.md), each from the job's own start through the example's scene.
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static Game;
+
+public class JobTests
+{
+    [Fact]
+    public void FarmLoadsEachLandInThePanelOfItsStatus()
+    {
+        Start();
+        Assert.Equal(new[] { "empty", "next", "locked", "locked" }, Enumerable.Range(1, 4).Select(Panel));
+        Assert.Equal("解锁紫玫瑰", Text("land2/next/unLockNameTv"));
+        Assert.Equal("5", Text("land2/next/unLockPriceTv"));
+        Assert.False(Active("land2/next/videoIcon"));
+        Assert.Equal("120", Text("coinNumTv"));
+    }
+
+    [Fact]
+    public void HomeInfoPutsTheAppsCountsWhereTheScriptsReadThem()
+    {
+        Start("getHomeInfo", "{'coinNum':33,'seedVideoNum':4,'acceleratorsVideoNum':6,'acceleratorsAwardNum':2,'cloudSpeedNum':7,'cloudSpeedTime':30,'boxNum':9}");
+        var coins = CoinNumControl.GetIns();
+        Assert.Equal(new[] { 33, 4, 6, 2 }, new[] { coins.getMyCoin, coins.getSubSeedVideoNum, coins.getSubAcceleratorsVideoNum, coins.getAcceleratorsVideoBottleNum });
+        Assert.Equal(7, Get<DialogControl>("dialog").CloudSpeedNum);
+        Assert.Equal(30, Get<TitleControl>("TitleView").CloudSpeedTime);
+        Assert.Equal(9, Get<TitleControl>("TitleView").getBoxNum);
+    }
+
+    [Fact]
+    public void AFullFirstOrderOpensItsDialogOnceAndExchanges()
+    {
+        var app = Start("getOrderData", Orders(10));
+        Assert.Equal("10/10", Text("flower1/progressTv"));
+        Assert.Equal("0.3<size=12>元</size>", Text("flower1/redPackTv"));
+        Assert.Equal("0/20", Text("flower2/progressTv"));
+        Assert.True(Active("order_success"));
+        Do("dialog duihuanclick");
+        Assert.Contains("duihuanclick(1, 0.3)", app.calls);
+        Assert.False(Active("order_success"));
+        Do("TitleView getTitleOrderListData", "wait 0.1");
+        Assert.False(Active("order_success"));
+    }
+
+    public static string Orders(int firstOwned)
+    {
+        return "{'homeList':[{'ownNum':" + firstOwned + ",'targetNum':10,'cashStr':'0.3'}"
+            + string.Concat(Enumerable.Repeat(",{'ownNum':0,'targetNum':20,'cashStr':'1'}", 7)) + "]}";
+    }
+
+    [Fact]
+    public void TheAppsGuideIsSavedAndAFinishedOneOpensTheBox()
+    {
+        var app = Start();
+        Assert.Equal(0, PlayerPrefs.GetInt("isFirstPlant", -1));
+        Assert.DoesNotContain("guideOverPlayPlyBox()", app.calls);
+        app = Start("getGuide", "{'status':1}");
+        Assert.Equal(1, PlayerPrefs.GetInt("isFirstPlant", -1));
+        Assert.Contains("guideOverPlayPlyBox()", app.calls);
+    }
+
+    [Fact]
+    public void TheTutorialRunsItsStepsInTurnAndSavesItsHints()
+    {
+        var app = Start();
+        Assert.True(Active("guideBg") && Active("step1"));
+        Do("land1 onClickPlantFruit");
+        Assert.True(Active("step2") && !Active("step1"));
+        Do("wait 61");
+        Assert.True(Active("step3") && !Active("step2"));
+        Do("land1 onClickRewardFruit");
+        Assert.True(Active("step4") && Active("guideUpHand") && !Active("guideBg"));
+        Do("guideParent setStep4");
+        Assert.True(Active("step5") && !Active("step4"));
+        Assert.Contains("guideOverPlayPlyBox()", app.calls);
+        Do("land2 onClickUnLockPlant");
+        Assert.Equal(1, PlayerPrefs.GetInt("DDHY_GUIDE_FIVE", -1));
+        Assert.False(Active("step5"));
+        Do("dialog showCloudSpeedDialog");
+        Assert.Equal(1, PlayerPrefs.GetInt("DDHY_GUIDE_SIX", -1));
+        Do("land3 onClickUnLockPlant", "land4 onClickUnLockPlant");
+        Assert.True(Active("step7"));
+    }
+
+    [Fact]
+    public void PlantingUsesASeedAndStartsTheCountdown()
+    {
+        var app = Start();
+        Do("land1 onClickPlantFruit");
+        Assert.Equal(2, Land(1).seedNum);
+        Assert.Equal("growing", Panel(1));
+        Assert.Equal("00:01:00", Text("land1/growing/timer/fruitTimeTv"));
+        Assert.Contains("getUnlockLandNew(1, 2, 0)", app.calls);
+        Do("land3 onClickPlantFruit");
+        Assert.Contains("seedNotEnoughDialog(3, 20, 3)", app.calls);
+    }
+
+    [Fact]
+    public void GrowingCountsDownAndRipensAtZero()
+    {
+        Start();
+        Do("land1 onClickPlantFruit", "wait 30");
+        Assert.Equal("00:00:30", Text("land1/growing/timer/fruitTimeTv"));
+        Assert.Equal(0.5f, Get<Image>("land1/growing/timer/progressBarImg").fillAmount);
+        Do("wait 30");
+        Assert.Equal("growing", Panel(1));
+        Do("wait 1");
+        Assert.Equal("ripe", Panel(1));
+    }
+
+    [Fact]
+    public void AcceleratorWaterUsesABottleAndCutsFifteenMinutes()
+    {
+        var app = Start();
+        Do("land1 onClickPlantFruit", "land1 onClickSpeedFruit");
+        Assert.Equal(3, CoinNumControl.GetIns().getMyWaterBottle);
+        Assert.True(Active("land1/growing/water") && !Active("land1/growing/bottle"));
+        Assert.Contains("getUseAcceleratorsSync(1)", app.calls);
+        Do("wait 1");
+        Assert.Equal("-15<color=#FFFFFF>分钟</color>", Text("land1/growing/flyParent/clock/timeTv"));
+        Do("wait 1");
+        Assert.Equal("ripe", Panel(1));
+        Do("wait 5");
+        Assert.True(Active("land1/growing/bottle"));
+    }
+
+    [Fact]
+    public void HarvestingPaysTheProfitAndRaisesThatFlowersOrder()
+    {
+        var app = Start();
+        Do("land1 onClickPlantFruit", "wait 61", "land1 onClickRewardFruit");
+        Assert.Equal(127, CoinNumControl.GetIns().getMyCoin);
+        Assert.Equal("empty", Panel(1));
+        Assert.True(Active("land1/rewardFloat") && Active("land1/flyFlower"));
+        Assert.Contains("getUnlockLandNew(1, 3, 0)", app.calls);
+        Assert.Contains("getCard(0)", app.calls);
+        Do("wait 1.1");
+        Assert.Equal("7", Text("land1/rewardFloat/getFruitMoneyTv"));
+        Assert.Equal("10/10", Text("flower1/progressTv"));
+    }
+
+    [Fact]
+    public void UnlockingFreesTheLandAndMakesTheNextOneNext()
+    {
+        var app = Start();
+        Do("land2 onClickUnLockPlant");
+        Assert.Equal(new[] { "empty", "next" }, new[] { Panel(2), Panel(3) });
+        Assert.True(Active("jiesuodikuai"));
+        Assert.Equal("seed2", Get<Image>("goodsUnlockSprit/wareImg").sprite.name);
+        Assert.Contains("getUnlockLandNew(2, 1, 0)", app.calls);
+        Assert.DoesNotContain("lookAdVideoUnLockLand()", app.calls);
+        Do("land3 onClickUnLockPlant");
+        Assert.Contains("lookAdVideoUnLockLand()", app.calls);
+        Assert.Equal(new[] { "empty", "next", "locked" }, new[] { Panel(3), Panel(4), Panel(5) });
+    }
+
+    [Fact]
+    public void BuyingASeedPaysItsPriceAndPlants()
+    {
+        var app = Start();
+        Do("Form_land OnApplicationPause false", "land2 onClickPlantFruit");
+        Assert.Contains("seedNotEnoughDialog(2, 10, 3)", app.calls);
+        Do("Form_land onBuySeed");
+        Assert.Equal(110, CoinNumControl.GetIns().getMyCoin);
+        Assert.Equal("growing", Panel(2));
+        Assert.Contains("getBuySeed(2, 0)", app.calls);
+    }
+
+    [Fact]
+    public void ASeedByVideoPlantsAndUsesAVideo()
+    {
+        var app = Start();
+        Do("Form_land OnApplicationPause false", "land2 onClickPlantFruit", "Form_land onVideoSeedReceive");
+        Assert.Contains("getVideoSeedReceiveNew(2, 0)", app.calls);
+        Assert.Equal("growing", Panel(2));
+        Assert.Equal(2, CoinNumControl.GetIns().getSubSeedVideoNum);
+    }
+
+    [Fact]
+    public void AnAcceleratorByVideoSetsTheBottlesAndWatersTheLand()
+    {
+        var app = Start();
+        Do("land1 onClickPlantFruit", "Form_land onVideoAcceleratorReceive");
+        Assert.Contains("getVideoAcceleratorsReceive(listener, 1)", app.calls);
+        Assert.Equal(5, CoinNumControl.GetIns().getMyWaterBottle);
+        Assert.True(Active("land1/growing/water"));
+    }
+
+    [Fact]
+    public void TheCloudFertilisesEveryGrowingLand()
+    {
+        var app = Start();
+        Do("land1 onClickPlantFruit", "dialog showCloudSpeedDialog");
+        Assert.Contains("showCloudDialog(10, 3)", app.calls);
+        Do("Form_land onClickCloudSpeed");
+        Assert.Contains("getCloudSpeed(listener)", app.calls);
+        Assert.True(Active("land1/growing/fertiliser"));
+        Assert.False(Active("land2/growing/fertiliser"));
+        Do("wait 1.3");
+        Assert.Equal("-10<color=#FFFFFF>分钟</color>", Text("land1/growing/flyParent/clock/timeTv"));
+        Assert.Equal(2, app.calls.Count(c => c == "getHomeInfo(listener)"));
+    }
+
+    [Fact]
+    public void ALandRequestAnsweredOneOpensTheUnlockDialog()
+    {
+        var app = Start();
+        Do("Form_land onClickUnlockLand 2 1");
+        Assert.Contains("getUnlockLand(listener, 2, 1)", app.calls);
+        Assert.True(Active("jiesuodikuai"));
+        Assert.Equal(2, app.calls.Count(c => c == "getHomeInfo(listener)"));
+    }
+
+    [Fact]
+    public void TheAppsLandListRedrawsEveryLand()
+    {
+        var app = Start();
+        Do("Form_land OnApplicationPause false");
+        Assert.Contains("getListLandNew(2)", app.calls);
+        Assert.Equal(new[] { "ripe", "empty", "growing", "next", "locked" }, Enumerable.Range(1, 5).Select(Panel));
+        Assert.Equal("00:01:30", Text("land3/growing/timer/fruitTimeTv"));
+    }
+
+    [Fact]
+    public void TheWarehouseLaysOutTheTabsItems()
+    {
+        var app = Start();
+        Do("dialog showHomeWareDialog");
+        Assert.Contains("showWareHouseDialog()", app.calls);
+        var items = Engine.Children(Obj("wareGrid")).ToArray();
+        Assert.Equal(new[] { "fruit1", "fruit2", "fruit3" }, items.Select(i => i.GetComponent<WareItem>().wareImg.sprite.name));
+        Assert.Equal("9", items[0].GetComponent<WareItem>().wareNumTv.text);
+        Do("tab2 OnPointerClick");
+        Assert.Contains("getWareHouseData(listener, 2)", app.calls);
+        Assert.Equal("seed2", items[1].GetComponent<WareItem>().wareImg.sprite.name);
+    }
+
+    [Fact]
+    public void TheDialogsOpenCloseAndLeadToTheAppsPages()
+    {
+        var app = Start();
+        Do("dialog showCoinNotEnough", "dialog closeCoinNotEnoughJump");
+        Assert.Contains("onClickEveryDayWelfare()", app.calls);
+        Do("dialog showCoinNotEnough", "dialog closeCoinJumpToTask");
+        Assert.Contains("onClickGetCoin()", app.calls);
+        Assert.False(Active("coin_not_enough"));
+        Do("dialog showOrderFailDialog");
+        Assert.True(Active("order_fail"));
+        Do("dialog closeOrderFailDailog", "dialog showOrderReceiveDialog 5");
+        Assert.Equal("5<size=50>元</size>", Text("orderRedPackMoneyTv"));
+        Assert.Equal("开心收下", Text("orderRedPackMoneyBtnTv"));
+        Do("dialog closeOrderReceiveDailog", "dialog showGetBox");
+        Assert.Equal("每天晚上0点重置视频次数 (剩余4次)", Text("boxnum"));
+        Do("dialog closeGetBox", "dialog showUseSpeedWater 3");
+        Assert.Equal("已拥有 <color=#FF9128>3</color>", Text("jiasujiNumTv"));
+        Do("dialog closeUseSpeedWater", "dialog showRedPackPlan");
+        Assert.Contains("onEventUtil(show_chaihongbao_dialog, 展示拆红包弹窗)", app.calls);
+        Do("dialog closeRedPackPlan", "dialog showGetCoin");
+        Assert.True(Active("get_coin"));
+        Do("dialog closeGetCoin");
+        Assert.False(Active("dialogBg"));
+    }
+
+    [Fact]
+    public void ThePuzzlePieceGrowsSpinsFliesAndHides()
+    {
+        Start();
+        Do("Form_land getPuzzleCode 1");
+        Assert.True(Active("puzzle"));
+        Do("wait 0.4");
+        Assert.True(Obj("puzzle").transform.localScale.x > 1.1f);
+        Do("wait 0.3");
+        Assert.NotEqual(0, Obj("puzzle").transform.localPosition.y);
+        Do("wait 0.5");
+        Assert.False(Active("puzzle"));
+        Assert.Equal(360, Obj("puzzle/img").transform.rotation.eulerAngles.z);
+    }
+}
