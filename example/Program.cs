@@ -71,7 +71,7 @@ public static class Program
         foreach (var c in Engine.Components(go))
         {
             if (c is CanvasGroup g) line += " alpha=" + g.alpha.ToString("0.##");
-            if (c is Text text) line += " \"" + text.text + "\"";
+            if (c is Text text) line += " \"" + text.text.Replace("\n", "\\n") + "\"";
             if (c is Image image) line += " fill=" + image.fillAmount.ToString("0.##") + (image.sprite == null ? "" : " sprite=" + image.sprite.name);
             if (c is Toggle toggle) line += toggle.isOn ? " on" : " off";
             if (c is Animator animator && animator.state != null) line += " plays " + animator.state;
