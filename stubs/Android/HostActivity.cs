@@ -64,9 +64,10 @@ namespace AndroidApp
             {
                 SendMessage("onVideoSeedReceiveSuccess", (ints[0] - 1).ToString());
             }
-            else if (methodName == "getListLandNew" && Answer(methodName, ints) != null)
+            else if (methodName == "getListLandNew")
             {
-                SendMessage("sycnLandListSuccess", Answer(methodName, ints).ToJson());
+                JsonData list = Answer(methodName, ints);
+                if (list != null) SendMessage("sycnLandListSuccess", list.ToJson());
             }
         }
 
