@@ -58,7 +58,6 @@ public static class Scene
         var farm = farmObj.AddComponent<FarmControl>();
         farmObj.AddComponent<LandListEvent>();
         farm.cloudTimeTv = Label("cloudTimeTv", farmObj);
-        farm.landParent = farmObj;
         farm.landObjList = new GameObject[8];
 
         var clock = Obj("clock", prefabs).AddComponent<Clock_Fly>();
@@ -136,10 +135,8 @@ public static class Scene
         farm.floatpuzzle = puzzle.gameObject;
 
         var cloud = Obj("cloud", farmObj, false).AddComponent<CloudWaterAnim>();
-        cloud.cloudObj = cloud.gameObject;
         cloud.littleWater = Obj("littleWater", cloud.gameObject);
         cloud.targetObj = farm.landObjList[0];
-        farm.cloudAnimObj = cloud.gameObject;
     }
 
     static void BuildDialog(GameObject canvas)

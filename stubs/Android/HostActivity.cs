@@ -66,14 +66,14 @@ namespace AndroidApp
             }
             else if (methodName == "getListLandNew")
             {
-                JsonData list = Answer(methodName, ints);
+                JsonData list = AnswerFor(methodName, ints);
                 if (list != null) SendMessage("sycnLandListSuccess", list.ToJson());
             }
         }
 
         void Answer(AndroidJavaProxy listener, string methodName, int[] ints)
         {
-            JsonData answer = Answer(methodName, ints);
+            JsonData answer = AnswerFor(methodName, ints);
             if (answer == null || answer.IsString)
             {
                 listener.Invoke(callbacks[methodName], new object[] { false, answer == null ? "no answer for " + methodName : (string)answer });
@@ -88,7 +88,7 @@ namespace AndroidApp
             listener.Invoke(callbacks[methodName], new object[] { true, answer.ToJson() });
         }
 
-        JsonData Answer(string methodName, int[] ints)
+        JsonData AnswerFor(string methodName, int[] ints)
         {
             if (ints.Length > 0 && answers.ContainsKey(methodName + ints[0])) return answers[methodName + ints[0]];
             return answers.ContainsKey(methodName) ? answers[methodName] : null;

@@ -62,7 +62,7 @@ namespace DG.Tweening
             return left;
         }
 
-        internal virtual void Rewind()
+        internal void Rewind()
         {
             elapsed = 0;
             loopsDone = 0;
@@ -96,13 +96,6 @@ namespace DG.Tweening
                 if (dt < 0) return -1;
                 index++;
             }
-        }
-
-        internal override void Rewind()
-        {
-            base.Rewind();
-            index = 0;
-            tweens.ForEach(t => t.Rewind());
         }
     }
 
@@ -199,8 +192,11 @@ namespace DG.Tweening
             foreach (var tween in killed)
             {
                 DOTween.active.Remove(tween);
-                tween.loops = 1;
-                if (complete) tween.Advance(float.MaxValue);
+                if (complete)
+                {
+                    tween.loops = 1;
+                    tween.Advance(float.MaxValue);
+                }
             }
             return killed.Length;
         }

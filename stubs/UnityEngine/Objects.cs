@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine), written from the game's calls alone: objects, the
 // hierarchy, components and their life cycle, messages and coroutines. No rendering: what the
 // screen would show is read off the objects (see example/, `show`).
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
