@@ -361,6 +361,7 @@ public class FarmControl : MonoBehaviour, GameListenerHelper.IFarmListener
 
     public void onVideoAcceleratorsResult(StatusEntity status)
     {
+        CoinNumControl.GetIns().lookAcceleratorsVideoNum();
         Debug.Log("看视频获取加速剂成功");
         if (status.id > 0)
         {

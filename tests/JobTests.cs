@@ -179,13 +179,18 @@ public class JobTests
     }
 
     [Fact]
-    public void AnAcceleratorByVideoSetsTheBottlesAndWatersTheLand()
+    public void AnAcceleratorByVideoSetsTheBottlesWatersTheLandAndUsesAVideo()
     {
-        var app = Start();
+        var app = Start("getVideoAcceleratorsReceive", "{'status':1,'acceleratorsNum':0}");
         Do("land1 onClickPlantFruit", "Form_land onVideoAcceleratorReceive");
         Assert.Contains("getVideoAcceleratorsReceive(listener, 1)", app.calls);
-        Assert.Equal(5, CoinNumControl.GetIns().getMyWaterBottle);
+        Assert.Equal(0, CoinNumControl.GetIns().getMyWaterBottle);
         Assert.True(Active("land1/growing/water"));
+        Do("land1 onClickSpeedFruit");
+        Assert.Equal("每天晚上0点重置视频次数 (剩余1次)", Text("jiasuNumTv"));
+        Do("Form_land onVideoAcceleratorReceive", "land1 onClickSpeedFruit", "Form_land onVideoAcceleratorReceive");
+        Assert.Equal("视频次数已用完，明天再来吧~", Toast());
+        Assert.Equal(2, app.calls.Count(c => c == "getVideoAcceleratorsReceive(listener, 1)"));
     }
 
     [Fact]
