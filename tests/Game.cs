@@ -34,6 +34,22 @@ public static class Game
         return activity;
     }
 
+    /// <summary>The app's land list later in a game: land 1 ripe, 2 empty without seeds, 3 growing for
+    /// 90 s with a worm due at 80 s left, 4 next to unlock, the rest locked.</summary>
+    public static string LaterFarm()
+    {
+        var list = JsonMapper.ToObject(File.ReadAllText(HostActivity.DefaultFile))["getListLandNew"];
+        var lands = list["landList"];
+        lands[0]["status"] = 3;
+        lands[1]["status"] = 1;
+        lands[1]["seedNum"] = 0;
+        lands[2]["status"] = 2;
+        lands[2]["countDownSecond"] = 90;
+        lands[2]["stopSecond"] = 80;
+        lands[3]["status"] = 4;
+        return list.ToJson();
+    }
+
     public static HostActivity Editor()
     {
         return Start(null);

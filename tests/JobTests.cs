@@ -10,12 +10,16 @@ public class JobTests
     [Fact]
     public void FarmLoadsEachLandInThePanelOfItsStatus()
     {
-        Start();
-        Assert.Equal(new[] { "empty", "next", "locked", "locked" }, Enumerable.Range(1, 4).Select(Panel));
-        Assert.Equal("解锁紫玫瑰", Text("land2/next/unLockNameTv"));
-        Assert.Equal("5", Text("land2/next/unLockPriceTv"));
-        Assert.False(Active("land2/next/videoIcon"));
+        var app = Start("getListLandNew", LaterFarm());
+        Assert.Contains("getListLandNew(2)", app.calls);
+        Assert.Equal(new[] { "ripe", "empty", "growing", "next", "locked" }, Enumerable.Range(1, 5).Select(Panel));
+        Assert.Equal("\n解锁菊花", Text("land4/next/unLockNameTv"));
+        Assert.Equal("50", Text("land4/next/unLockPriceTv"));
+        Assert.True(Active("land4/next/videoIcon"));
         Assert.Equal("120", Text("coinNumTv"));
+        Editor();
+        Assert.Equal(new[] { "empty", "next", "locked" }, Enumerable.Range(1, 3).Select(Panel));
+        Assert.False(Active("land2/next/videoIcon"));
     }
 
     [Fact]
@@ -93,15 +97,13 @@ public class JobTests
         Assert.Equal("growing", Panel(1));
         Assert.Equal("00:01:00", Text("land1/growing/timer/fruitTimeTv"));
         Assert.Contains("getUnlockLandNew(1, 2, 0)", app.calls);
-        Do("land3 onClickPlantFruit");
-        Assert.Contains("seedNotEnoughDialog(3, 20, 3)", app.calls);
     }
 
     [Fact]
     public void GrowingCountsDownAndRipensAtZero()
     {
         Start();
-        Do("land1 onClickPlantFruit", "wait 30");
+        Do("land1 onClickPlantFruit", "wait 15", "land1 onClickRewardFruit", "wait 15");
         Assert.Equal("00:00:30", Text("land1/growing/timer/fruitTimeTv"));
         Assert.Equal(0.5f, Get<Image>("land1/growing/timer/progressBarImg").fillAmount);
         Do("wait 30");
@@ -159,8 +161,8 @@ public class JobTests
     [Fact]
     public void BuyingASeedPaysItsPriceAndPlants()
     {
-        var app = Start();
-        Do("Form_land OnApplicationPause false", "land2 onClickPlantFruit");
+        var app = Start("getListLandNew", LaterFarm());
+        Do("land2 onClickPlantFruit");
         Assert.Contains("seedNotEnoughDialog(2, 10, 3)", app.calls);
         Do("Form_land onBuySeed");
         Assert.Equal(110, CoinNumControl.GetIns().getMyCoin);
@@ -171,8 +173,8 @@ public class JobTests
     [Fact]
     public void ASeedByVideoPlantsAndUsesAVideo()
     {
-        var app = Start();
-        Do("Form_land OnApplicationPause false", "land2 onClickPlantFruit", "Form_land onVideoSeedReceive");
+        var app = Start("getListLandNew", LaterFarm());
+        Do("land2 onClickPlantFruit", "Form_land onVideoSeedReceive");
         Assert.Contains("getVideoSeedReceiveNew(2, 0)", app.calls);
         Assert.Equal("growing", Panel(2));
         Assert.Equal(2, CoinNumControl.GetIns().getSubSeedVideoNum);
@@ -205,7 +207,7 @@ public class JobTests
         Assert.False(Active("land2/growing/fertiliser"));
         Do("wait 1.3");
         Assert.Equal("-10<color=#FFFFFF>分钟</color>", Text("land1/growing/flyParent/clock/timeTv"));
-        Assert.Equal(2, app.calls.Count(c => c == "getHomeInfo(listener)"));
+        Assert.Equal(3, app.calls.Count(c => c == "getHomeInfo(listener)"));
     }
 
     [Fact]
@@ -215,15 +217,17 @@ public class JobTests
         Do("Form_land onClickUnlockLand 2 1");
         Assert.Contains("getUnlockLand(listener, 2, 1)", app.calls);
         Assert.True(Active("jiesuodikuai"));
-        Assert.Equal(2, app.calls.Count(c => c == "getHomeInfo(listener)"));
+        Assert.Equal(3, app.calls.Count(c => c == "getHomeInfo(listener)"));
     }
 
     [Fact]
     public void TheAppsLandListRedrawsEveryLand()
     {
-        var app = Start();
+        var app = Start("getListLandNew", LaterFarm());
+        Do("land1 onClickRewardFruit");
+        Assert.Equal("empty", Panel(1));
         Do("Form_land OnApplicationPause false");
-        Assert.Contains("getListLandNew(2)", app.calls);
+        Assert.Equal(2, app.calls.Count(c => c == "getListLandNew(2)"));
         Assert.Equal(new[] { "ripe", "empty", "growing", "next", "locked" }, Enumerable.Range(1, 5).Select(Panel));
         Assert.Equal("00:01:30", Text("land3/growing/timer/fruitTimeTv"));
     }
@@ -272,14 +276,19 @@ public class JobTests
     public void ThePuzzlePieceGrowsSpinsFliesAndHides()
     {
         Start();
-        Do("Form_land getPuzzleCode 1");
-        Assert.True(Active("puzzle"));
-        Do("wait 0.4");
-        Assert.True(Obj("puzzle").transform.localScale.x > 1.1f);
-        Do("wait 0.3");
-        Assert.NotEqual(0, Obj("puzzle").transform.localPosition.y);
-        Do("wait 0.5");
-        Assert.False(Active("puzzle"));
-        Assert.Equal(360, Obj("puzzle/img").transform.rotation.eulerAngles.z);
+        for (int piece = 1; piece <= 2; piece++)
+        {
+            Do("Form_land getPuzzleCode " + piece);
+            Assert.True(Active("puzzle"));
+            Do("wait 0.4");
+            Assert.True(Obj("puzzle").transform.localScale.x > 1.1f);
+            Do("wait 0.3");
+            Assert.NotEqual(0, Obj("puzzle").transform.localPosition.y);
+            float turn = Obj("puzzle/img").transform.rotation.eulerAngles.z;
+            Do("wait 0.05");
+            Assert.NotEqual(turn, Obj("puzzle/img").transform.rotation.eulerAngles.z);
+            Do("wait 0.5");
+            Assert.False(Active("puzzle"));
+        }
     }
 }

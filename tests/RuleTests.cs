@@ -44,13 +44,16 @@ public class RuleTests
         Do("land1 onClickPlantFruit");
         Assert.Equal("00:00:20", Text("land1/growing/timer/fruitTimeTv"));
         Assert.InRange(Land(1).stopSecond, 0, 9);
+        Start("getListLandNew", OneLand.Replace("RATE", "0").Replace("'guideStatus'", "'fruitNum':1,'guideStatus'"));
+        Do("land1 onClickPlantFruit");
+        Assert.Equal("00:00:20", Text("land1/growing/timer/fruitTimeTv"));
     }
 
     [Fact]
     public void TheCountdownPausesAtTheWormTimeUntilCleaned()
     {
-        var app = Start();
-        Do("Form_land OnApplicationPause false", "wait 11");
+        var app = Start("getListLandNew", LaterFarm());
+        Do("wait 11");
         Assert.True(Active("land3/growing/worm") && !Active("land3/growing/waterTip"));
         Assert.Equal(0, Alpha("land3/growing/timer"));
         Do("wait 5");
@@ -113,11 +116,12 @@ public class RuleTests
         Do("dialog showSeedNotEnough 2 10 -1");
         Assert.DoesNotContain(app.calls, c => c.StartsWith("seedNotEnoughDialog") || c.Contains("show_Insufficient_seeds_dialog"));
         Editor();
-        Do("land3 onClickPlantFruit");
+        for (int seed = 0; seed < 3; seed++) Do("land1 onClickPlantFruit", "wait 61", "land1 onClickRewardFruit");
+        Do("land1 onClickPlantFruit");
         Assert.True(Active("seed_not_enough"));
-        Assert.Equal("20", Text("videoBuySeedPriceTv"));
+        Assert.Equal("5", Text("videoBuySeedPriceTv"));
         Assert.Equal("每天晚上0点重置视频次数 (剩余0次)", Text("videoBuySeedNumTv"));
-        Assert.Equal("seed3", Get<Image>("seedNoSprite/wareImg").sprite.name);
+        Assert.Equal("seed1", Get<Image>("seedNoSprite/wareImg").sprite.name);
     }
 
     [Fact]
@@ -142,7 +146,7 @@ public class RuleTests
         Assert.Contains("seedNotEnoughDialog(3, 20, 1)", app.calls);
         Do("Form_land onClickUnlockLand 5 2");
         Assert.False(Active("jiesuodikuai"));
-        Assert.Equal(2, app.calls.Count(c => c == "getHomeInfo(listener)"));
+        Assert.Equal(3, app.calls.Count(c => c == "getHomeInfo(listener)"));
         Do("Form_land onClickUnlockLand 1 4");
         Assert.Contains("getUseAccelerators(listener, 1)", app.calls);
         Assert.True(Active("jiasu"));
@@ -182,8 +186,8 @@ public class RuleTests
     [Fact]
     public void ShortagesOpenTheirDialogsAndUsedUpVideosAToast()
     {
-        Start("getHomeInfo", "{'coinNum':3,'seedVideoNum':0,'acceleratorsVideoNum':0}");
-        Do("Form_land OnApplicationPause false", "land2 onClickPlantFruit", "Form_land onBuySeed");
+        Start("getHomeInfo", "{'coinNum':3,'seedVideoNum':0,'acceleratorsVideoNum':0}", "getListLandNew", LaterFarm());
+        Do("land2 onClickPlantFruit", "Form_land onBuySeed");
         Assert.True(Active("coin_not_enough"));
         Assert.Equal("empty", Panel(2));
         Do("Form_land onVideoSeedReceive");

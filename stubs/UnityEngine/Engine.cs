@@ -46,10 +46,10 @@ namespace UnityEngine
             DG.Tweening.DOTween.active.Clear();
         }
 
-        /// <summary>A tap or a message: the method on the object and its active children.</summary>
+        /// <summary>A tap: the method on the object and its active children that a finger can reach.</summary>
         public static void Tap(GameObject target, string methodName, params object[] args)
         {
-            Deliver(target, methodName, args, true, SendMessageOptions.RequireReceiver);
+            Deliver(target, methodName, args, true, SendMessageOptions.RequireReceiver, true);
         }
 
         /// <summary>Every object of the scene, active or not, by name.</summary>
@@ -79,7 +79,8 @@ namespace UnityEngine
         }
 
         /// <summary>Brings each behaviour of the object and its children in line with their state:
-        /// Awake once when first active, OnEnable when active and enabled, OnDisable when no longer.</summary>
+        /// Awake once when first active, just after it OnApplicationPause(false) as Unity sends it while
+        /// scripts initialise, OnEnable when active and enabled, OnDisable when no longer.</summary>
         internal static void Sync(GameObject go)
         {
             if (go == null || go.destroyed) return;
@@ -89,6 +90,7 @@ namespace UnityEngine
                 {
                     b.awoken = true;
                     Call(b, "Awake");
+                    Call(b, "OnApplicationPause", false);
                 }
                 bool on = go.activeInHierarchy && b.enabled && b.awoken;
                 if (on && !b.onEnabled)
@@ -189,10 +191,10 @@ namespace UnityEngine
             c.resumeFrame = frame + 1;
         }
 
-        internal static void Deliver(GameObject go, string methodName, object[] args, bool broadcast, SendMessageOptions options)
+        internal static void Deliver(GameObject go, string methodName, object[] args, bool broadcast, SendMessageOptions options, bool tap = false)
         {
             bool received = false;
-            var targets = broadcast ? Tree(go).ToArray() : new[] { go };
+            var targets = (broadcast ? Tree(go) : new[] { go }).Where(o => !tap || Tappable(o.transform)).ToArray();
             foreach (var b in targets.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray())
             {
                 var methods = b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
@@ -210,6 +212,12 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>As a raycast: nothing under a CanvasGroup that blocks no raycasts takes a tap.</summary>
+        static bool Tappable(Transform t)
+        {
+            return t == null || t.gameObject.components.OfType<CanvasGroup>().All(g => g.blocksRaycasts) && Tappable(t.parent);
+        }
+
         static object Convert(object value, Type type)
         {
             if (value == null || type.IsInstanceOfType(value)) return value;
@@ -218,15 +226,15 @@ namespace UnityEngine
 
         static readonly Dictionary<(Type, string), MethodInfo> lifeCycle = new Dictionary<(Type, string), MethodInfo>();
 
-        static void Call(MonoBehaviour b, string methodName)
+        static void Call(MonoBehaviour b, string methodName, params object[] args)
         {
             var key = (b.GetType(), methodName);
             if (!lifeCycle.TryGetValue(key, out var method))
             {
-                method = b.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                method = b.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args.Select(a => a.GetType()).ToArray(), null);
                 lifeCycle[key] = method;
             }
-            if (method != null) Invoke(b, method, new object[0]);
+            if (method != null) Invoke(b, method, args);
         }
 
         /// <summary>As in Unity, an exception in a script is logged and the frame goes on.</summary>

@@ -40,10 +40,19 @@ namespace UnityEngine
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
     }
 
-    /// <summary>Kept as Euler angles: the scripts only set, reset and turn about z.</summary>
+    /// <summary>Kept as Euler angles: the scripts only set, reset and turn about z. Read back from 0 up
+    /// to 360, as Unity reads a rotation.</summary>
     public struct Quaternion
     {
-        public Vector3 eulerAngles;
+        Vector3 angles;
+
+        public Vector3 eulerAngles
+        {
+            get { return angles; }
+            set { angles = new Vector3(Wrap(value.x), Wrap(value.y), Wrap(value.z)); }
+        }
+
+        static float Wrap(float angle) { return (angle % 360 + 360) % 360; }
 
         public static Quaternion identity { get { return new Quaternion(); } }
     }
