@@ -430,6 +430,7 @@ AndroidJavaObject mainActivity;
     }
     public void duihuanclick()
     {
+        tempOrderLevel = did;
         closeOrderSuccess();
         GameObject.Find("GameManager").GetComponent<UnityToAndroid>().duihuanclick(did, cash);
     }

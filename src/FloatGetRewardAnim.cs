@@ -23,6 +23,7 @@ public class FloatGetRewardAnim : MonoBehaviour
         if (position != -1)
         {
             mLandData.updateMyLand();
+            getFruitMoneyTv.text = mLandData.getMyLandEntity.profit.ToString();
             CoinNumControl.GetIns().rewardRedPackReduce();
         }
         transform.DOLocalMoveY(90, 1f).OnComplete(dissmissAnimSuccess);

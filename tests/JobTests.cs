@@ -44,6 +44,10 @@ public class JobTests
         Do("dialog duihuanclick");
         Assert.Contains("duihuanclick(1, 0.3)", app.calls);
         Assert.False(Active("order_success"));
+        Do("dialog showOrderReceiveDialog 30");
+        Assert.Equal("前往提现", Text("orderRedPackMoneyBtnTv"));
+        Do("dialog closeOrderReceiveDailog");
+        Assert.Contains("onClickWithDraw(1)", app.calls);
         Do("TitleView getTitleOrderListData", "wait 0.1");
         Assert.False(Active("order_success"));
     }
@@ -141,6 +145,10 @@ public class JobTests
         Do("wait 1.1");
         Assert.Equal("7", Text("land1/rewardFloat/getFruitMoneyTv"));
         Assert.Equal("10/10", Text("flower1/progressTv"));
+        var list = LitJson.JsonMapper.ToObject(LaterFarm());
+        list["landList"][0]["profit"] = 9;
+        Do("Form_land sycnLandListSuccess " + list.ToJson(), "land1 onClickRewardFruit", "wait 1.1");
+        Assert.Equal("9", Text("land1/rewardFloat/getFruitMoneyTv"));
     }
 
     [Fact]
