@@ -28,9 +28,9 @@ public class CoinNumControl
         }
         set
         {
+            mCoinNum = value;
             if (OnVariableChange != null)
                 OnVariableChange(mCoinNum);
-            mCoinNum = value;
         }
     }
 

@@ -41,7 +41,7 @@ public class LandAnimationControl : MonoBehaviour
     /// </summary>
     public void stopUnLockTipAnim()
     {
-        if (PaiziPlayAnim != null)
+        if (PaiziStopAnim != null)
         {
             paiziObj.GetComponent<Animator>().Play(PaiziStopAnim.name);
         }

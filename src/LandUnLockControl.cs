@@ -52,7 +52,10 @@ public class LandUnLockControl : MonoBehaviour
         }
     }
 
-
+    private void OnDestroy()
+    {
+        CoinNumControl.GetIns().OnVariableChange -= new CoinNumControl.OnCoinNumChangeDelegate(coinChange);
+    }
 
     public void onClickUnLockPlant()
     {
