@@ -11,10 +11,6 @@ public class FloatGetRewardAnim : MonoBehaviour
     void Start()
     {
       
-        if (position != -1)
-        {
-            getFruitMoneyTv.text = mLandData.getMyLandEntity.profit.ToString();
-        }
     }
 
     void OnEnable()
