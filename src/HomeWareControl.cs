@@ -46,13 +46,13 @@ public class HomeWareControl : MonoBehaviour, GameListenerHelper.IHomeWareListen
 
                 if (type == 3)
                 {
-                    LandListEntity out2 = LitJson.JsonMapper.ToObject<LandListEntity>(new LitJson.JsonReader("{\"landList\":[{\"id\":1,\"ownNum\":1},{\"id\":2,\"ownNum\":33},{\"id\":3,\"ownNum\":33},{\"id\":4,\"ownNum\":33}]}"));
-                    onHomeWareListResult(out2.landList);
+                    LandListEntity defaultWare = LitJson.JsonMapper.ToObject<LandListEntity>(new LitJson.JsonReader("{\"landList\":[{\"id\":1,\"ownNum\":1},{\"id\":2,\"ownNum\":33},{\"id\":3,\"ownNum\":33},{\"id\":4,\"ownNum\":33}]}"));
+                    onHomeWareListResult(defaultWare.landList);
                 }
                 else
                 {
-                    LandListEntity out1 = LitJson.JsonMapper.ToObject<LandListEntity>(new LitJson.JsonReader("{\"landList\":[{\"id\":1,\"ownNum\":1},{\"id\":2,\"ownNum\":33},{\"id\":3,\"ownNum\":33},{\"id\":4,\"ownNum\":33},{\"id\":5,\"ownNum\":33},{\"id\":6,\"ownNum\":33},{\"id\":7,\"ownNum\":33},{\"id\":8,\"ownNum\":33},{\"id\":9,\"ownNum\":33}]}"));
-                    onHomeWareListResult(out1.landList);
+                    LandListEntity defaultWare = LitJson.JsonMapper.ToObject<LandListEntity>(new LitJson.JsonReader("{\"landList\":[{\"id\":1,\"ownNum\":1},{\"id\":2,\"ownNum\":33},{\"id\":3,\"ownNum\":33},{\"id\":4,\"ownNum\":33},{\"id\":5,\"ownNum\":33},{\"id\":6,\"ownNum\":33},{\"id\":7,\"ownNum\":33},{\"id\":8,\"ownNum\":33},{\"id\":9,\"ownNum\":33}]}"));
+                    onHomeWareListResult(defaultWare.landList);
                 }
 
             }
@@ -87,24 +87,24 @@ public class HomeWareControl : MonoBehaviour, GameListenerHelper.IHomeWareListen
                     {
                         if (wareList[i] == null)
                         {
-                            GameObject schoolClassesItemObj = Instantiate(wareItem, new Vector2(0, 0), Quaternion.identity);
-                            schoolClassesItemObj.transform.SetParent(wareGrid.transform);
-                            schoolClassesItemObj.transform.localPosition = new Vector2(wareItemX[i], wareItemY[i]);
+                            GameObject wareItemObj = Instantiate(wareItem, new Vector2(0, 0), Quaternion.identity);
+                            wareItemObj.transform.SetParent(wareGrid.transform);
+                            wareItemObj.transform.localPosition = new Vector2(wareItemX[i], wareItemY[i]);
                             switch (clickType)
                             {
                                 case 1:
-                                    schoolClassesItemObj.GetComponent<WareItem>().setFruitType(landList[i].id);
+                                    wareItemObj.GetComponent<WareItem>().setFruitType(landList[i].id);
                                     break;
                                 case 2:
-                                    schoolClassesItemObj.GetComponent<WareItem>().setSeedType(landList[i].id);
+                                    wareItemObj.GetComponent<WareItem>().setSeedType(landList[i].id);
                                     break;
                                 case 3:
-                                    schoolClassesItemObj.GetComponent<WareItem>().setJsjType(landList[i].id);
+                                    wareItemObj.GetComponent<WareItem>().setJsjType(landList[i].id);
                                     break;
                             }
 
-                            schoolClassesItemObj.GetComponent<WareItem>().setWareNum(landList[i].ownNum);
-                            wareList[i] = schoolClassesItemObj;
+                            wareItemObj.GetComponent<WareItem>().setWareNum(landList[i].ownNum);
+                            wareList[i] = wareItemObj;
                         }
                         else
                         {
@@ -135,23 +135,23 @@ public class HomeWareControl : MonoBehaviour, GameListenerHelper.IHomeWareListen
                 {
                     if (wareList[i] == null)
                     {
-                        GameObject schoolClassesItemObj = Instantiate(wareItem, new Vector2(0, 0), Quaternion.identity);
-                        schoolClassesItemObj.transform.SetParent(wareGrid.transform);
-                        schoolClassesItemObj.transform.localPosition = new Vector2(wareItemX[i], wareItemY[i]);
+                        GameObject wareItemObj = Instantiate(wareItem, new Vector2(0, 0), Quaternion.identity);
+                        wareItemObj.transform.SetParent(wareGrid.transform);
+                        wareItemObj.transform.localPosition = new Vector2(wareItemX[i], wareItemY[i]);
                         switch (clickType)
                         {
                             case 1:
-                                schoolClassesItemObj.GetComponent<WareItem>().setFruitType(landList[i].id);
+                                wareItemObj.GetComponent<WareItem>().setFruitType(landList[i].id);
                                 break;
                             case 2:
-                                schoolClassesItemObj.GetComponent<WareItem>().setSeedType(landList[i].id);
+                                wareItemObj.GetComponent<WareItem>().setSeedType(landList[i].id);
                                 break;
                             case 3:
-                                schoolClassesItemObj.GetComponent<WareItem>().setJsjType(landList[i].id);
+                                wareItemObj.GetComponent<WareItem>().setJsjType(landList[i].id);
                                 break;
                         }
-                        schoolClassesItemObj.GetComponent<WareItem>().setWareNum(landList[i].ownNum);
-                        wareList[i] = schoolClassesItemObj;
+                        wareItemObj.GetComponent<WareItem>().setWareNum(landList[i].ownNum);
+                        wareList[i] = wareItemObj;
                     }
                     else
                     {
