@@ -132,11 +132,11 @@ public class Fruit_Time : MonoBehaviour
 
     public void showFlyTime() {
         int flyTime = mLandData.getMyLandEntity.acceleratorsSecond;
-        StartCoroutine(waitFiveSecend());
-        Vector3 ccc = new Vector3(0f, 0f, -20f);
-        GameObject flyClockItem = Instantiate(flyClock, ccc, Quaternion.identity);
+        StartCoroutine(waitFiveSeconds());
+        Vector3 clockPosition = new Vector3(0f, 0f, -20f);
+        GameObject flyClockItem = Instantiate(flyClock, clockPosition, Quaternion.identity);
         flyClockItem.transform.SetParent(flyParent.transform);
-        flyClockItem.transform.localPosition = ccc;
+        flyClockItem.transform.localPosition = clockPosition;
         flyClockItem.GetComponent<Clock_Fly>().startMove(flyTime);
         if (!isVideoWater)
         {
@@ -149,21 +149,21 @@ public class Fruit_Time : MonoBehaviour
         if (fruitTime > 0&&!isPauseTime)
         {
             floatPlantFoodAnim.SetActive(true);
-            StartCoroutine(crearFlyTimeClock(mLandData.getMyLandEntity.cloudSecond));
+            StartCoroutine(createFlyTimeClock(mLandData.getMyLandEntity.cloudSecond));
         }
     }
 
-    IEnumerator crearFlyTimeClock(int timeMin)
+    IEnumerator createFlyTimeClock(int timeMin)
     {
         yield return new WaitForSeconds(1.2f);
-        Vector3 ccc = new Vector3(0f, 0f, -20f);
-        GameObject flyClockItem2 = Instantiate(flyClock, ccc, Quaternion.identity);
-        flyClockItem2.transform.SetParent(flyParent.transform);
-        flyClockItem2.transform.localPosition = ccc;
-        flyClockItem2.GetComponent<Clock_Fly>().startMove(timeMin);
+        Vector3 clockPosition = new Vector3(0f, 0f, -20f);
+        GameObject flyClockItem = Instantiate(flyClock, clockPosition, Quaternion.identity);
+        flyClockItem.transform.SetParent(flyParent.transform);
+        flyClockItem.transform.localPosition = clockPosition;
+        flyClockItem.GetComponent<Clock_Fly>().startMove(timeMin);
     }
 
-    IEnumerator waitFiveSecend()
+    IEnumerator waitFiveSeconds()
     {
         yield return new WaitForSeconds(5f);
         floatBottle.SetActive(true);
@@ -185,17 +185,17 @@ public class Fruit_Time : MonoBehaviour
 
     void setTime(LandEntity entity)
     {
-        int curTime = 0;
+        int rowFound = 0;
         for (int i = 0; i < entity.growList.Length; i++)
         {
             if (landReward.getFruitNum < entity.growList[i].start)
             {
                 totalTime = entity.growList[i].countdown;
-                curTime = 1;
+                rowFound = 1;
                 break;
             }
         }
-        if (curTime <= 0)
+        if (rowFound <= 0)
         {
             totalTime = entity.growList[entity.growList.Length - 1].countdown;
         }
@@ -210,16 +210,16 @@ public class Fruit_Time : MonoBehaviour
         if (timeControl != null) {
             StopCoroutine(timeControl);
         }
-        timeControl = StartCoroutine(timeConteller());
+        timeControl = StartCoroutine(timeController());
     }
 
-    IEnumerator timeConteller() {
+    IEnumerator timeController() {
         fruitTimeTv.text = UnityUtil.getCountdown(fruitTime);
         while (fruitTime >= 0)
         {
             if (progressBarImg != null)
             {
-                progressBarImg.fillAmount = 1 - ((float)fruitTime / (float)totalTime);
+                progressBarImg.fillAmount = 1 - (float)fruitTime / totalTime;
             }
             yield return new WaitForSecondsRealtime(1f);
             if (fruitTime <=0)

@@ -197,18 +197,18 @@ public class LandDataControl : MonoBehaviour
     private int setStopTime()
     {
 
-        int downTimeNum = 0;
+        int rowFound = 0;
         for (int i = 0; i < mLandData.growList.Length; i++)
         {
             if (landReward.getFruitNum < mLandData.growList[i].start)
             {
                 totalTime = mLandData.growList[i].countdown;
-                downTimeNum = 1;
+                rowFound = 1;
                 break;
             }
         }
         //如果果子数已经超过最大范围则取最大时间暂停
-        if (downTimeNum <= 0)
+        if (rowFound <= 0)
         {
             totalTime = mLandData.growList[(mLandData.growList.Length - 1)].countdown;
         }
