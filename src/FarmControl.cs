@@ -189,7 +189,7 @@ public class FarmControl : MonoBehaviour, GameListenerHelper.IFarmListener
     }
     public void onVideoSeedReceiveSuccess(string onClickId)
     {
-        CoinNumControl.GetIns().lookSeedsVideoNUm();
+        CoinNumControl.GetIns().lookSeedsVideoNum();
         int landIndex = int.Parse(onClickId);
         LandDataControl mylandScript = landObjList[landIndex].GetComponent<LandDataControl>();
         //成功的话直接升级
@@ -238,13 +238,12 @@ public class FarmControl : MonoBehaviour, GameListenerHelper.IFarmListener
         {
             if (landObjList[position] != null)
             {
-                GameObject onlock = landObjList[(position + 1)];
-                LandDataControl landscrtpt = onlock.GetComponent<LandDataControl>();
-                if (landscrtpt.getMyLandEntity.status == 0)
+                LandDataControl nextLandData = landObjList[position + 1].GetComponent<LandDataControl>();
+                if (nextLandData.getMyLandEntity.status == 0)
                 {
                     Debug.Log("解锁下一块地成功");
-                    landscrtpt.getMyLandEntity.status = 4;
-                    landscrtpt.updateMyLand();
+                    nextLandData.getMyLandEntity.status = 4;
+                    nextLandData.updateMyLand();
                 }
 
             }
@@ -392,10 +391,10 @@ public class FarmControl : MonoBehaviour, GameListenerHelper.IFarmListener
         transform.root.BroadcastMessage("showCloudSpeedFlyTime", SendMessageOptions.DontRequireReceiver);
         getLandList();
     }
-    private void OnApplicationPause(bool focus)
+    private void OnApplicationPause(bool pauseStatus)
     {
-        isBackGround = focus;
-        if (focus)
+        isBackGround = pauseStatus;
+        if (pauseStatus)
         {
             Debug.Log("进入后台");
         }
