@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CoinNumControl
 {
-    private int subAcceleratorsVideoNum;                    //加速剂已看的视频数量
+    private int subAcceleratorsVideoNum;                    //加速剂视频剩余次数
     private int acceleratorsVideoBottleNum;                   //加速剂一次获得的数量
 
     private int subSeedVideoNum;
@@ -49,7 +49,7 @@ public class CoinNumControl
         }
     }
 
-    public int lookSeedsVideoNUm() { 
+    public int lookSeedsVideoNum() { 
         --subSeedVideoNum;
         return subSeedVideoNum;
     }
