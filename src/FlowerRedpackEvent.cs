@@ -18,7 +18,7 @@ public class FlowerRedpackEvent : MonoBehaviour
     int mOwnNum;
 
     private string dialogOpenKey = "NewPersionWithDraw";
-    private string crashStr;
+    private string cashStr;
 
     private void Awake()
     {
@@ -40,7 +40,7 @@ public class FlowerRedpackEvent : MonoBehaviour
             mOwnNum++;
             if (progressImg != null)
             {
-                progressImg.fillAmount = (float)mOwnNum / ((float)mTargetNum);
+                progressImg.fillAmount = (float)mOwnNum / mTargetNum;
             }
 
 
@@ -48,7 +48,7 @@ public class FlowerRedpackEvent : MonoBehaviour
             if (mOwnNum >= mTargetNum && id == 0 && PlayerPrefs.GetInt(dialogOpenKey, -1) == -1)
             {
                 GameObject.Find("GameManager").GetComponent<UnityToAndroid>().onEventUtil("show_keduihuan_dialog_" + (id + 1), (id + 1) + "满了可兑换现金弹窗曝光");
-                GameObject.Find("dialog").GetComponent<DialogControl>().showOrderSuccess(id + 1, mOwnNum, crashStr);
+                GameObject.Find("dialog").GetComponent<DialogControl>().showOrderSuccess(id + 1, mOwnNum, cashStr);
                 PlayerPrefs.SetInt(dialogOpenKey, 1);
             }
         }
@@ -74,8 +74,8 @@ public class FlowerRedpackEvent : MonoBehaviour
         mTargetNum = entity.targetNum;
         mOwnNum = entity.ownNum;
         mOwnNum--;
-        crashStr = entity.cashStr;
-        redPackTv.text = crashStr + "<size=12>元</size>";
+        cashStr = entity.cashStr;
+        redPackTv.text = cashStr + "<size=12>元</size>";
         flowerChangeData(position);
     }
 
