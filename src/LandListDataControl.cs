@@ -19,7 +19,7 @@ public class LandListDataControl
 
     private bool isShowGuide = false;
     private int wormRate;
-    private int safetyFtuitNum;
+    private int safetyFruitNum;
     private float mTimeRate;
 
     private LandEntity[] landDataList = new LandEntity[8];
@@ -45,7 +45,7 @@ public class LandListDataControl
         if (list != null)
         {
             wormRate = list.rate;
-            safetyFtuitNum = list.configNum;
+            safetyFruitNum = list.configNum;
             mTimeRate = list.timeRate;
             Debug.Log("初始化");
             //初始化水果数据
@@ -83,14 +83,14 @@ public class LandListDataControl
     /// 按序号获得地块数据
     /// </summary>
     /// <returns></returns>
-    public LandEntity getLandData(int postion)
+    public LandEntity getLandData(int position)
     {
-        if (landDataList[postion] == null)
+        if (landDataList[position] == null)
         {
             //读取默认地块数据
             saveLandListJson(landListJson);
         }
-        return landDataList[postion];
+        return landDataList[position];
     }
     /// <summary>
     /// 获得云朵倒计时
@@ -117,14 +117,14 @@ public class LandListDataControl
     public bool isCreatWorm(int position)
     {
         bool showWorm = false;
-        if (CoinNumControl.GetIns().getMyAllFruit >= safetyFtuitNum)
+        if (CoinNumControl.GetIns().getMyAllFruit >= safetyFruitNum)
         {
-            showWorm = IsCreatRedPack(wormRate);
+            showWorm = isProbabilityHit(wormRate);
         }
         return showWorm;
     }
 
-    bool IsCreatRedPack(int probabilityNum)
+    bool isProbabilityHit(int probabilityNum)
     {
         int num = probabilityNum / 5;
         bool[] probabilityArr = new bool[20];
