@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public class Clock_Fly : MonoBehaviour
 {
     public Text timeTv;
-    IEnumerator MoveAnimtion;
+    IEnumerator moveAnimation;
     public void startMove(int time)
     {
         timeTv.text = "-" + time + "<color=#FFFFFF>分钟</color>";
@@ -20,12 +20,12 @@ public class Clock_Fly : MonoBehaviour
         {
             animComponent.enabled = false;
         }
-        if (MoveAnimtion != null)
+        if (moveAnimation != null)
         {
-            StopCoroutine(MoveAnimtion);
+            StopCoroutine(moveAnimation);
         }
-        MoveAnimtion = Move(X, Y, fillTime);
-        StartCoroutine(MoveAnimtion);
+        moveAnimation = Move(X, Y, fillTime);
+        StartCoroutine(moveAnimation);
     }
 
     IEnumerator Move(float newx, float newy, float fillTime)
