@@ -286,14 +286,14 @@ AndroidJavaObject mainActivity;
     {
         GameObject.Find("Music_Background").GetComponent<MusicPlayerControl>().playBtnAudio();
 
-        int cloudSpeed = GameObject.Find("TitleView").GetComponent<TitleControl>().CloudSpeedTime;
+        int cloudSpeedTime = GameObject.Find("TitleView").GetComponent<TitleControl>().CloudSpeedTime;
         GameObject.Find("GameManager").GetComponent<UnityToAndroid>().onEventUtil("click_cloud_speed_up", "云朵加速入口点击");
         // Tapping the entry completes the step 6 hint, even when no speed-up follows.
         GameObject.Find("guideParent").GetComponent<UserGuide>().setStep6(true);
 
 
         // Needs uses left and no running cooldown. When both fail, the no-uses toast wins.
-        if (cloudSpeedNum > 0 && cloudSpeed <= 0)
+        if (cloudSpeedNum > 0 && cloudSpeedTime <= 0)
         {
             if (mainActivity != null)
             {
@@ -324,7 +324,7 @@ AndroidJavaObject mainActivity;
             {
                 GameObject.FindGameObjectWithTag("toast").GetComponent<ToastManager>().CreatToast("施肥次数已用完，明天再用吧~");
             }
-            else if (cloudSpeed > 0)
+            else if (cloudSpeedTime > 0)
             {
                 GameObject.FindGameObjectWithTag("toast").GetComponent<ToastManager>().CreatToast("稍等片刻，马上就好~");
             }
@@ -370,7 +370,7 @@ AndroidJavaObject mainActivity;
     /// <summary>
     /// 订单完成
     /// </summary>
-    int did;
+    int orderId;
     string cash;
     public void showOrderSuccess(int id, int ownNum, string cashStr)
     {
@@ -378,7 +378,7 @@ AndroidJavaObject mainActivity;
         order_success.SetActive(true);
 
 
-        did = id;
+        orderId = id;
         cash = cashStr;
         Debug.Log("id" + id + "ownNum" + ownNum + cashStr);
         duihuantv.text = "可兑换 <color=#E85740>" + cashStr + "元</color> 微信红包";
@@ -430,9 +430,9 @@ AndroidJavaObject mainActivity;
     }
     public void duihuanclick()
     {
-        tempOrderLevel = did;
+        tempOrderLevel = orderId;
         closeOrderSuccess();
-        GameObject.Find("GameManager").GetComponent<UnityToAndroid>().duihuanclick(did, cash);
+        GameObject.Find("GameManager").GetComponent<UnityToAndroid>().duihuanclick(orderId, cash);
     }
 
 
