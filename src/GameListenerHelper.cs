@@ -3,7 +3,7 @@ using UnityEngine;
 public class GameListenerHelper
 {
     
-    static string basePack =
+    static string callbackInterface =
         "com.ym.game.IUnitySendMessageCallback";
 
     //home接口监听
@@ -72,44 +72,44 @@ public class GameListenerHelper
 
        
         public ICallBackListener(IAddCardListener listener)
-            : base(basePack)
+            : base(callbackInterface)
         {
             addCardListener = listener;
         }
 
         public ICallBackListener(IHomeListener listener)
-            : base(basePack)
+            : base(callbackInterface)
         {
             titleListener = listener;
         }
 
         public ICallBackListener(IFarmListener listener)
-            : base(basePack)
+            : base(callbackInterface)
         {
             farmListener = listener;
 
         }
 
         public ICallBackListener(IHomeWareListener listener)
-            : base(basePack)
+            : base(callbackInterface)
         {
             wareListener = listener;
 
         }
         public ICallBackListener(IOrderListener listener)
-            : base(basePack)
+            : base(callbackInterface)
         {
             orderListener = listener;
         }
         public ICallBackListener(IRedPackListener listener)
-            : base(basePack)
+            : base(callbackInterface)
         {
             redpackListener = listener;
 
         }
 
         public ICallBackListener(IDialogListener listener)
-            : base(basePack)
+            : base(callbackInterface)
         {
             dialogListener = listener;
 
