@@ -113,7 +113,7 @@ public class LandShowControl : MonoBehaviour
     }
 
     /// <summary>
-    /// 展示界面 V3
+    /// 展示界面
     /// </summary>
     /// <param name="obj"></param>
     void showLand(GameObject obj)
@@ -124,7 +124,7 @@ public class LandShowControl : MonoBehaviour
         m_CanvasGroup.blocksRaycasts = true;
     }
     /// <summary>
-    /// 隐藏界面 V3
+    /// 隐藏界面
     /// </summary>
     /// <param name="obj"></param>
     void dissmissLand(GameObject obj)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using static GuideEntity;
 
 /// <summary>
 /// Runs the tutorial. Steps 1 to 4 run once behind a full-screen overlay. Steps 5 to 7 are hints
